@@ -1,0 +1,9 @@
+namespace BelnoVio.Application.ViewModels
+{
+    public class LevelUpPageViewModel : ViewModelBase
+    {
+        public LevelUpPageViewModel()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BelnoVio.Services;
+
+public interface IReviewService
+{
+    void LaunchReview();
+
+}
