@@ -224,15 +224,15 @@ namespace BelnoVio.Application.ViewModels
 
         private async Task OnLoadAsync()
         {
-            // Uses the score held before the stored score is restored below.
+            // Restores the stored score first, so a character reached before is not announced again.
+            ActualScore = _appStateService.GetScore();
+
             var content = await _dataService.GetContentByScoreAsync(_actualScore);
             
             Image = content.Image;
             Description = content.Tag;
 
             StartShakeDetector();
-
-            ActualScore = _appStateService.GetScore();
         }
 
         private async Task OnAppearingAsync()

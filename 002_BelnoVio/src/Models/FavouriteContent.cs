@@ -1,0 +1,7 @@
+namespace BelnoVio.Models
+{
+    public class FavouriteContent
+    {
+        public string Name { get; set; } = "";
+    }
+}
