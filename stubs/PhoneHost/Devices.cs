@@ -1,7 +1,7 @@
-// Stand-ins for the phone's own devices, which MAUI reaches through its platform and which this
-// machine doesn't have: the dispatcher of the main thread, the accelerometer, the app's files and
-// package, secure storage and preferences (JSON files in the data folder), the browser and the
-// vibrator (a line on the console each).
+// Stand-ins for what MAUI reaches through a phone's platform and this machine doesn't have: the
+// main thread's dispatcher, the accelerometer, the app's files and package, secure storage and
+// preferences (JSON files in the data folder), app info, the browser and the vibrator (a line on
+// the console each), the screen's named font sizes, and the platform side of the app's window.
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.Reflection;
