@@ -18,8 +18,9 @@ public class App : Microsoft.Maui.Controls.Application
 
     protected override Window CreateWindow(IActivationState? activationState)
     {
-        // The stored score must be back before the pages load and read it.
-        _appStateService.LoadAsync().GetAwaiter().GetResult();
+        // The stored score must be back before the pages load and read it; loaded off the main
+        // thread, so that waiting for it here can't block its own continuations.
+        Task.Run(_appStateService.LoadAsync).Wait();
         return new Window(_homePage);
     }
 
