@@ -1,6 +1,6 @@
 // The phone for the app on this machine, which has none: it does what a phone's platform does for
-// a MAUI app (installs the devices, starts the app, creates and runs its window, sends the shown
-// page its appearing) and stands in for the screen and touch, by commands and printed pages.
+// a MAUI app (installs the devices, starts the app, creates its window and runs the window's
+// lifecycle) and stands in for the screen and touch, by commands and printed pages.
 using System.Globalization;
 using System.Reflection;
 using System.Text;
