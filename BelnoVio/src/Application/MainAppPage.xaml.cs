@@ -16,13 +16,12 @@ public partial class MainAppPage : ContentPage
 	{
         base.OnAppearing();
 
-        uint animlong = 2000;
+        uint animationLength = 2000;
         if (_firstLoad)
         {
-            animlong = 4000;
+            animationLength = 4000;
         }
         _firstLoad = false;
-        string sCacheDirectory = FileSystem.Current.CacheDirectory;
 
         // Appearing mid-animation starts no second run under this name.
         if (this.AnimationIsRunning("TransitionAnimation"))
@@ -32,18 +31,18 @@ public partial class MainAppPage : ContentPage
         // end.
         animation.Add(0, 0.1, new Animation(v => imgshake.Opacity = v, 1 - 0.4, 0, easing: Easing.CubicIn));
         animation.Add(0, 0.1, new Animation(v => imgicon.Opacity = v, 0, 1, easing: Easing.CubicIn));
-        animation.Add(0.4, 0.8, new Animation(v => text001.Opacity = v, 0, 1, easing: Easing.CubicIn));
+        animation.Add(0.4, 0.8, new Animation(v => textshakeme.Opacity = v, 0, 1, easing: Easing.CubicIn));
         for (double d1 = 0.2; d1 <= 0.9; d1 += 0.05)
         {
             double d2 = d1 + 0.05;
             animation.Add(d1, d2, new Animation(v => imgicon.TranslationX = v, 0, 10, easing: Easing.CubicIn));
             animation.Add(d2, d1 + 0.1, new Animation(v => imgicon.TranslationX = v, 10, 0, easing: Easing.CubicIn));
         }
-        animation.Add(0.9, 1.0, new Animation(v => text001.Opacity = v, 1, 0, easing: Easing.CubicIn));
+        animation.Add(0.9, 1.0, new Animation(v => textshakeme.Opacity = v, 1, 0, easing: Easing.CubicIn));
         animation.Add(0.9, 1.0, new Animation(v => imgicon.Opacity = v, 1, 0, easing: Easing.CubicIn));
         animation.Add(0.9, 1.0, new Animation(v => imgshake.Opacity = v, 0, 1 - 0.4, easing: Easing.CubicIn));
-        // Ticks every 16 ms over animlong; on first appearance that is 4000 ms, so the 0.9–1.0
-        // fade-out runs from 3600 to 4000 ms.
-        animation.Commit(this, "TransitionAnimation", 16, animlong);
+        // Ticks every 16 ms over animationLength; on first appearance that is 4000 ms, so the
+        // 0.9–1.0 fade-out runs from 3600 to 4000 ms.
+        animation.Commit(this, "TransitionAnimation", 16, animationLength);
     }
 }
