@@ -29,7 +29,7 @@ namespace BelnoVio.DataProviderService.Services
             {
                 // Scores below every threshold still get the first entry; an empty list yields
                 // null.
-                ContentDescriptor Descriptor = _tags.FirstOrDefault();
+                ContentDescriptor descriptor = _tags.FirstOrDefault();
 
                 // Keeps the last entry with Score <= score, so the list must stay sorted ascending
                 // by Score; a score of 130 yields "Peter Griffin".
@@ -37,11 +37,11 @@ namespace BelnoVio.DataProviderService.Services
                 {
                     if (content.Score <= score)
                     {
-                        Descriptor = content;
+                        descriptor = content;
                     }
                 }
 
-                return Descriptor;
+                return descriptor;
             });
 
         }

@@ -38,7 +38,7 @@ namespace BelnoVio.Application.ViewModels
 
         private DateTime _lastShakeTimestamp = DateTime.Now;
 
-        private System.Timers.Timer ResetVisibityTimer;
+        private System.Timers.Timer _resetVisibilityTimer;
 
         private string _image = "";
         private string _description = "";
@@ -119,13 +119,13 @@ namespace BelnoVio.Application.ViewModels
             }
 
             // The timer is created once and never stopped, so it keeps ticking every 250 ms.
-            if (ResetVisibityTimer == null)
+            if (_resetVisibilityTimer == null)
             {
-                ResetVisibityTimer = new System.Timers.Timer(250);
-                ResetVisibityTimer.Elapsed += OnResetVisibityTimerElapsedEvent;
-                ResetVisibityTimer.AutoReset = true;
-                ResetVisibityTimer.Interval = 250;
-                ResetVisibityTimer.Start();
+                _resetVisibilityTimer = new System.Timers.Timer(250);
+                _resetVisibilityTimer.Elapsed += OnResetVisibilityTimerElapsedEvent;
+                _resetVisibilityTimer.AutoReset = true;
+                _resetVisibilityTimer.Interval = 250;
+                _resetVisibilityTimer.Start();
             }
         }
 
@@ -145,7 +145,7 @@ namespace BelnoVio.Application.ViewModels
         /// <summary>
         /// Runs on a timer thread every 250 ms and decides whether shaking is active or has paused.
         /// </summary>
-        private void OnResetVisibityTimerElapsedEvent(Object source, System.Timers.ElapsedEventArgs e)
+        private void OnResetVisibilityTimerElapsedEvent(Object source, System.Timers.ElapsedEventArgs e)
         {
             var span = DateTime.Now - _lastShakeTimestamp;
             // Two seconds without a shake counts as a pause; unlock checks happen only then, never
