@@ -196,7 +196,7 @@ namespace BelnoVio.Application.ViewModels
             CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
             var text = $"Unlocked: {character}";
             // Long duration, font size 14.
-            var toast = CommunityToolkit.Maui.Alerts.Toast.Make(text, ToastDuration.Long, 14);
+            var toast = Toast.Make(text, ToastDuration.Long, 14);
             await toast.Show(cancellationTokenSource.Token);
         }
 

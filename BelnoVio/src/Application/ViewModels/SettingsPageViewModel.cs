@@ -116,7 +116,7 @@ namespace BelnoVio.Application.ViewModels
 
                 CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
                 var text = "Success is not final, failure is not fatal, it is the courage to continue that counts. Winston Churchill";
-                var toast = CommunityToolkit.Maui.Alerts.Toast.Make(text, ToastDuration.Long, 14);
+                var toast = Toast.Make(text, ToastDuration.Long, 14);
                 await toast.Show(cancellationTokenSource.Token);
             }
         }
